@@ -27,8 +27,9 @@ public static class Level
 
     static T Make<T>() where T : Component, new()
     {
-        Engine.Scene.Add(new GameObject());
-        return Engine.Scene[^1].AddComponent<T>();
+        var go = new GameObject();
+        Engine.Scene.Add(go);
+        return go.AddComponent<T>();
     }
 
     public static GameOver Build()

@@ -60,12 +60,16 @@ public class GameObject : Object
 
     public T AddComponent<T>() where T : Component, new()
     {
-        components.Add(new T { gameObject = this });
-        return (T)components.Last();
+        var component = new T { gameObject = this };
+        components.Add(component);
+        return component;
     }
 
-    public void SendMessage(string methodName, object value) =>
-        components.OfType<MonoBehaviour>().ToList().ForEach(b => b.Call(methodName, value));
+    public void SendMessage(string methodName, object value)
+    {
+        foreach (var b in components.OfType<MonoBehaviour>())
+            b.Call(methodName, value);
+    }
 }
 
 public class Component : Object

@@ -1,4 +1,4 @@
-// The start: builds one level on the Unity stand-in as its scene would, and plays it.
+// The start: one level, built as its scene would be, played through.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -7,13 +7,12 @@ using static System.Console;
 var level = Level.Build();
 var chain = Level.Find<Chain>();
 Engine.Frame(0.02f);
-for (int shot = 0; !GameOver.completeLevel; shot++)
+while (!GameOver.completeLevel)
 {
     Engine.button = "Fire1";
     for (int i = 0; i < 10; i++)
         Engine.Frame(0.02f);
-    WriteLine($"Chain at {chain.transform.localScale.y:0.##}");
-    chain.gameObject.SendMessage("OnTriggerEnter2D", (shot == 0 ? chain.player : Level.Find<Ball>().transform).GetComponent<Collider2D>());
+    chain.gameObject.SendMessage("OnTriggerEnter2D", Level.Find<Ball>().GetComponent<Collider2D>());
     Engine.Frame(0.02f);
     WriteLine(Level.Find<BallsUI>().ballsText.text);
 }

@@ -68,7 +68,7 @@ public class GameOver : MonoBehaviour {
             IsGameOver = true;
             completeLevel = true;
             //unlock next level
-            PlayerPrefs.SetInt("levelReached", levelToUnlock);
+            PlayerPrefs.SetInt("levelReached", System.Math.Max(levelToUnlock, PlayerPrefs.GetInt("levelReached")));
 
             if (completeLevel)
             {

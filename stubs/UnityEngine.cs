@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: what the scripts call, and Engine, the part that runs them.
+// Stand-in for the Unity engine.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;

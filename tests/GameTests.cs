@@ -67,6 +67,10 @@ public class GameTests
         Level.Build();
         Engine.Frame(1);
         Assert.Equal((1f, 7), (Time.timeScale, GameOver.Balls));
+        PlayerPrefs.SetInt("levelReached", 3);
+        GameOver.Balls = 0;
+        Engine.Frame(1);
+        Assert.Equal(3, PlayerPrefs.GetInt("levelReached"));
     }
 
     [Fact]
